@@ -36,7 +36,7 @@ namespace Dot.StreamObject
 
     public static class ZZTrace
     {
-        public static bool IXLELIN_DEBUG_LOG = Environment.GetEnvironmentVariable("IXLELIN_DEBUG_LOG") != null;
+        public static bool IXLELIN_DEBUG_LOG;
 
         public static void Debug(string file, string text)
         {
