@@ -146,7 +146,8 @@ namespace Dot.StreamObject
 
         private static object ToDb(object value)
         {
-            if (value is DateTime) return ((DateTime)value) == DateTime.MinValue ? null : ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+            if (value is DateTime && (DateTime)value == DateTime.MinValue) return null;
+            if (value is DateTime) return ((DateTime)value).ToString(((DateTime)value).TimeOfDay == TimeSpan.Zero ? "yyyy-MM-dd" : "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
             if (value is decimal) return ((decimal)value).ToString(CultureInfo.InvariantCulture);
             return value;
         }

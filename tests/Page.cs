@@ -65,12 +65,13 @@ public static class Page
         return Fields(html).TryGetValue(name, out string value) ? value : "";
     }
 
-    public static void Sql(string sql)
+    // Runs a statement on the database; gives the first value it returns, "" for none.
+    public static string Sql(string sql)
     {
         using (var connection = new SqliteConnection("Data Source=" + Db))
         {
             connection.Open();
-            new SqliteCommand(sql, connection).ExecuteNonQuery();
+            return Convert.ToString(new SqliteCommand(sql, connection).ExecuteScalar());
         }
     }
 }
