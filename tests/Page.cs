@@ -65,6 +65,12 @@ public static class Page
         return Fields(html).TryGetValue(name, out string value) ? value : "";
     }
 
+    // The first column of each row of the data browser, joined by commas.
+    public static string Browser(string html)
+    {
+        return string.Join(",", Regex.Matches(html, ">Pick</button> </td><td>([^<]*)</td>").Cast<Match>().Select(m => m.Groups[1].Value));
+    }
+
     // Runs a statement on the database; gives the first value it returns, "" for none.
     public static string Sql(string sql)
     {
