@@ -379,17 +379,8 @@ namespace Dot.StreamObject
         public void XDeclareFinal() { Columns.Add("PK_DATA", typeof(string)); }
         public void AddNew() { _current = NewRow(); }
 
-        public object this[string name]
-        {
-            get { return _current[name]; }
-            set { _current[name] = value ?? DBNull.Value; }
-        }
-
-        public string PK_DATA
-        {
-            get { return (string)_current["PK_DATA"]; }
-            set { _current["PK_DATA"] = value; }
-        }
+        public object this[string name] { set { _current[name] = value ?? DBNull.Value; } }
+        public string PK_DATA { set { _current["PK_DATA"] = value; } }
 
         public void Update() { Rows.Add(_current); }
     }

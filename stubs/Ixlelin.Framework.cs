@@ -40,9 +40,11 @@ namespace Ixlelin.Framework
             return int.TryParse(getValue(name), out value) ? value : 0;
         }
 
-        public bool getBoolean(string name)
+        public bool getBoolean(string name) { return IsTrue(getValue(name)); }
+
+        internal static bool IsTrue(string value)
         {
-            return new[] { "Y", "YES", "TRUE", "1" }.Contains(getValue(name).ToUpperInvariant());
+            return new[] { "Y", "YES", "TRUE", "1" }.Contains(value.ToUpperInvariant());
         }
     }
 
@@ -108,7 +110,7 @@ namespace Ixlelin.Framework
         {
             var row = VContexts.First(Trans, "SELECT SETTING_VALUE FROM ZZSETTING WHERE SETTING_CODE = @p0", code);
             string value = row.getValue("SETTING_VALUE");
-            return new[] { "Y", "YES", "TRUE", "1" }.Contains((value == "" ? defaultValue : value).ToUpperInvariant());
+            return VContexts.IsTrue(value == "" ? defaultValue : value);
         }
     }
 
