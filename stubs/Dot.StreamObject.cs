@@ -152,7 +152,7 @@ namespace Dot.StreamObject
             return value;
         }
 
-        private List<string> Keys(string table)
+        internal List<string> Keys(string table)
         {
             return Select("PRAGMA table_info(" + table + ")").Where(r => Convert.ToInt32(r["pk"]) > 0).Select(r => (string)r["name"]).ToList();
         }

@@ -293,8 +293,7 @@ namespace Ixlelin.Framework
 
         public void getDefault(string table, string column)
         {
-            PK_COLUMN_BIT = Dot.StreamObject.Util.IsPlainName(table) && Trans.Select("PRAGMA table_info(" + table + ")")
-                .Any(r => string.Equals((string)r["name"], column, StringComparison.OrdinalIgnoreCase) && Convert.ToInt32(r["pk"]) > 0);
+            PK_COLUMN_BIT = Dot.StreamObject.Util.IsPlainName(table) && Trans.Keys(table).Contains(column, StringComparer.OrdinalIgnoreCase);
         }
     }
 
