@@ -67,6 +67,7 @@ public class FindTests
     public void SearchGivesTheMatchingRowsOfTheQueryWithTheirKeysToThoseWithAccess()
     {
         Page.Open("ZZLiveBlock=DEMO");
+        Page.Sql("WITH RECURSIVE n(i) AS (SELECT 10 UNION ALL SELECT i + 1 FROM n WHERE i < 20) INSERT INTO APRHDTM (AP_NO) SELECT 'APV0000' || i FROM n");
         var trans = new StreamContext(ZZGeneral.DbName());
         trans.Writeable = true;
         try
@@ -82,7 +83,8 @@ public class FindTests
             Assert.Equal(1, wxf.Rows.Count);
             Assert.Equal("Shanghai Steel Co.", wxf.Rows[0]["VEN_NAME01"]);
             Assert.Equal(ZZGeneral.Base64Encoder("AP_NO=APV000001"), wxf.Rows[0]["PK_DATA"]);
-            Assert.Equal(3, Logic(trans, "ADMIN").Search(new XEventArgs { Top = 5 }, new UID02203AE()).Wxf.Rows.Count);
+            Assert.Equal(6, Logic(trans, "ADMIN").Search(new XEventArgs { Top = 5 }, new UID02203AE()).Wxf.Rows.Count);
+            Assert.Equal(14, Logic(trans, "ADMIN").Search(new XEventArgs { Top = 20 }, new UID02203AE()).Wxf.Rows.Count);
             UID02203AE denied = Logic(trans, "NOBODY").Search(args, new UID02203AE());
             Assert.Equal("NotAccessRight", denied.Exceptions.Single().Logistic);
         }

@@ -47,6 +47,11 @@ public class UpkeepTests
         Assert.Equal("ADDNEW", Page.Field(html, "ZZVIEW_STATUS_CODE"));
         Assert.Equal("INV-9", Page.Field(html, "Txt_APRHDTM_VIV_NO"));
         Assert.Equal("3|3", Page.Sql("SELECT (SELECT COUNT(*) FROM APRHDTM) || '|' || LAST_NO FROM ZZHDKEY"));
+        Page.Sql("CREATE TRIGGER Refuse BEFORE INSERT ON APRHDTM BEGIN SELECT RAISE(ABORT, 'disk is full'); END");
+        html = Page.Click(Page.Click(html, "New"), "Save", NewVoucher);
+        Assert.Contains("UID02203A: SystemError", html);
+        Assert.Contains("disk is full", html);
+        Assert.Equal("3|3", Page.Sql("SELECT (SELECT COUNT(*) FROM APRHDTM) || '|' || LAST_NO FROM ZZHDKEY"));
     }
 
     [Fact]

@@ -435,7 +435,7 @@ namespace Ixlelin.UserPanel
       objZZQLite.Make();
       QueryRows objQueryRows = new QueryRows(this.Trans);
       objQueryRows.CommandText  = objZZQLite.SQLStatement;  // Strong entity command text
-      objQueryRows.Top          = 10;
+      objQueryRows.Top          = objStatement.Restrict;
       objQueryRows.Open();
       
       Wxf objDataSlot = new Wxf();

@@ -69,7 +69,7 @@ public class UID02203AUI:BaseAction{
                      _XEventArgs.Data["LOOKUP_DATA"] = _UID02203AV.ZZLookup;
                      _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "AP_NO"; 
                      _UID02203AV.ZZPanels["UID02203A","lookup"] =  _UID02203AV.ZZLookup;
-                     _UID02203AV.ZZPanels["UID02203A","column"] =  _UID02203AV.ZZLookup;
+                     _UID02203AV.ZZPanels["UID02203A","column"] =  _UID02203AV.ZZWebOption;
                }
           }
           else if (cDefined_Code == "PICKUP"){
@@ -229,13 +229,15 @@ public class UID02203AUI:BaseAction{
         }
         
         catch (Exception e){
+            _UID02203AV.Exceptions.Add(new Dot.StreamObject.LogisticException("UID02203A", "SystemError", e.Message));
             Dot.StreamObject.ZZTrace.Error(ZFILE_NAME,e);
             try
             {
                 Trans.RollBack();
             }
-            catch (Exception)
+            catch (Exception eRollBack)
             {
+                Dot.StreamObject.ZZTrace.Error(ZFILE_NAME,eRollBack);
             }
         }
         finally{
