@@ -636,32 +636,32 @@ namespace Ixlelin.UserPanel
 	        }
 	        else
 	        {
-            APRHDTMEntity Ixlelin = (APRHDTMEntity)objEntitys[0];
+            APRHDTMEntity objHeaderEntity = (APRHDTMEntity)objEntitys[0];
             ZZTrace.IXLELIN_DEBUG_LOG = true;
-            _Entity.AP_NO = Ixlelin.AP_NO;
-            _Entity.COMP_CODE = Ixlelin.COMP_CODE;
-            _Entity.ODTP_STATUS = Ixlelin.ODTP_STATUS;
-            _Entity.ODTP_CODE = Ixlelin.ODTP_CODE;
-            _Entity.CCY_CODE = Ixlelin.CCY_CODE;
-            _Entity.XCHG_RATE = Ixlelin.XCHG_RATE;
-            _Entity.VEN_CODE = Ixlelin.VEN_CODE;
-            _Entity.VIV_NO = Ixlelin.VIV_NO;
-            _Entity.VIV_DATE = Ixlelin.VIV_DATE;
-            _Entity.REC_DATE = Ixlelin.REC_DATE;
-            _Entity.PAY_CODE = Ixlelin.PAY_CODE;
-            _Entity.DUE_DATE = Ixlelin.DUE_DATE;
-            _Entity.AP_ODTP_RMKS = Ixlelin.AP_ODTP_RMKS;
+            _Entity.AP_NO = objHeaderEntity.AP_NO;
+            _Entity.COMP_CODE = objHeaderEntity.COMP_CODE;
+            _Entity.ODTP_STATUS = objHeaderEntity.ODTP_STATUS;
+            _Entity.ODTP_CODE = objHeaderEntity.ODTP_CODE;
+            _Entity.CCY_CODE = objHeaderEntity.CCY_CODE;
+            _Entity.XCHG_RATE = objHeaderEntity.XCHG_RATE;
+            _Entity.VEN_CODE = objHeaderEntity.VEN_CODE;
+            _Entity.VIV_NO = objHeaderEntity.VIV_NO;
+            _Entity.VIV_DATE = objHeaderEntity.VIV_DATE;
+            _Entity.REC_DATE = objHeaderEntity.REC_DATE;
+            _Entity.PAY_CODE = objHeaderEntity.PAY_CODE;
+            _Entity.DUE_DATE = objHeaderEntity.DUE_DATE;
+            _Entity.AP_ODTP_RMKS = objHeaderEntity.AP_ODTP_RMKS;
 
-            _Entity.UZADD_DATE = _Convert.ToDateTimeString(Ixlelin.ZADD_DATE);
-            _Entity.UZADD_USER = Ixlelin.ZADD_USER;
-            _Entity.UZCHG_DATE = _Convert.ToDateTimeString(Ixlelin.ZCHG_DATE);
-            _Entity.UZCHG_USER = Ixlelin.ZCHG_USER;
-            _Entity.USECURITY_CODE1 = Ixlelin.ZSECURITY_CODE1;
-            _Entity.USECURITY_CODE2 = Ixlelin.ZSECURITY_CODE2;
-            _Entity.USECURITY_CODE3 = Ixlelin.ZSECURITY_CODE3;
-            _Entity.USECURITY_CODE4 = Ixlelin.ZSECURITY_CODE4;
-            _Entity.USECURITY_CODE5 = Ixlelin.ZSECURITY_CODE5;
-            _Entity.USECURITY_CODE6 = Ixlelin.ZSECURITY_CODE6;
+            _Entity.UZADD_DATE = _Convert.ToDateTimeString(objHeaderEntity.ZADD_DATE);
+            _Entity.UZADD_USER = objHeaderEntity.ZADD_USER;
+            _Entity.UZCHG_DATE = _Convert.ToDateTimeString(objHeaderEntity.ZCHG_DATE);
+            _Entity.UZCHG_USER = objHeaderEntity.ZCHG_USER;
+            _Entity.USECURITY_CODE1 = objHeaderEntity.ZSECURITY_CODE1;
+            _Entity.USECURITY_CODE2 = objHeaderEntity.ZSECURITY_CODE2;
+            _Entity.USECURITY_CODE3 = objHeaderEntity.ZSECURITY_CODE3;
+            _Entity.USECURITY_CODE4 = objHeaderEntity.ZSECURITY_CODE4;
+            _Entity.USECURITY_CODE5 = objHeaderEntity.ZSECURITY_CODE5;
+            _Entity.USECURITY_CODE6 = objHeaderEntity.ZSECURITY_CODE6;
             ZZTrace.Debug(ZFILE_NAME, "_Entity.CCY_CODE=" + _Entity.CCY_CODE);      /*TRC*/
 
             if(!Util.IsNullOrEmpty(_Entity.CCY_CODE) ) 
@@ -1161,7 +1161,7 @@ namespace Ixlelin.UserPanel
   //======================================================================
   // UserDefines is here
   //======================================================================
-    public UID02203AE UserDefine(XEventArgs cMethod, UID02203AE _Entity)
+    public UID02203AE UserDefine(XEventArgs objEventArgs, UID02203AE _Entity)
     {
       return _Entity;
     }
