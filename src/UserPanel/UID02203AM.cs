@@ -442,9 +442,8 @@ namespace Ixlelin.UserPanel
       objDataSlot.XDeclareStart();
       
       // Field Declaration
-      foreach(AttributeMapping XF in objZZQLite.AttributeMappings) 
+      foreach(AttributeMapping objXF in objZZQLite.AttributeMappings) 
       {
-        AttributeMapping objXF = (AttributeMapping)XF;
         objDataSlot.XDeclare(objXF);
       }
       
@@ -462,10 +461,8 @@ namespace Ixlelin.UserPanel
         int zIndex = 0;
         object zValue;
         
-        foreach(AttributeMapping XF in objZZQLite.AttributeMappings) 
+        foreach(AttributeMapping objXF in objZZQLite.AttributeMappings) 
         {
-          AttributeMapping objXF = (AttributeMapping)XF;
-
           zValue = objQueryRows[zIndex];
           objDataSlot[objXF.Name] = zValue;
 
@@ -636,7 +633,7 @@ namespace Ixlelin.UserPanel
 	        }
 	        else
 	        {
-            APRHDTMEntity objHeaderEntity = (APRHDTMEntity)objEntitys[0];
+            APRHDTMEntity objHeaderEntity = objEntitys[0];
             ZZTrace.IXLELIN_DEBUG_LOG = true;
             _Entity.AP_NO = objHeaderEntity.AP_NO;
             _Entity.COMP_CODE = objHeaderEntity.COMP_CODE;
@@ -1142,8 +1139,7 @@ namespace Ixlelin.UserPanel
           List<EntityObject> objEntitys = Trans.RetrieveEntitys(objDR);
           for(int k=0;k<objEntitys.Count;k++)
           {
-            APRDTLMEntity objAPRDTLMEntity = (APRDTLMEntity)objEntitys[k];
-            Trans.DeleteEntity(objAPRDTLMEntity);
+            Trans.DeleteEntity(objEntitys[k]);
           }
         }
         else 
