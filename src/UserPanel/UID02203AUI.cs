@@ -250,7 +250,6 @@ public class UID02203AUI:BaseAction{
     public override void OnInit(HttpContext objHttpContext){
         _UID02203AV.OnInit(objHttpContext);
         DbName=_UID02203AV.DbName;
-        DbName=_UID02203AV.DbName;
         ZZEventArgs=_UID02203AV.ZZEventArgs;
         ZZVIEW_STATUS_CODE=_UID02203AV.ZZVIEW_STATUS_CODE;
         _UID02203AM.ZZLOGON_ID=_UID02203AV.ZZLOGON_ID;
