@@ -271,10 +271,10 @@ namespace Ixlelin.UserPanel
         } 
         else 
         {
-          PMTCDTMEntity objPMT_CODEntity = (PMTCDTMEntity)objEntityContainer[0];
-          if(objPMT_CODEntity.Verified)
+          PMTCDTMEntity objPMTEntity = (PMTCDTMEntity)objEntityContainer[0];
+          if(objPMTEntity.Verified)
           {
-            _Entity.PAY_CODE = objPMT_CODEntity.PMT_CODE;        
+            _Entity.PAY_CODE = objPMTEntity.PMT_CODE;        
           }
           else {
             _Entity.Exceptions.Add(new LogisticException("PAY_CODE","DataNotFd",_Entity.PAY_CODE));
