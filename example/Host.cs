@@ -26,8 +26,10 @@ public static class Host
             var writer = new StringWriter();
             var ctx = new HttpContext(new HttpRequest("", http.Request.Url.GetLeftPart(UriPartial.Path), query), new HttpResponse(writer));
             HttpContext.Current = ctx;
-            new UID02203AUI().ProcessRequest(ctx);
-            byte[] page = Encoding.UTF8.GetBytes(writer.ToString());
+            string text;
+            try { new UID02203AUI().ProcessRequest(ctx); text = writer.ToString(); }
+            catch (Exception ex) { http.Response.StatusCode = 500; text = ex.Message; }
+            byte[] page = Encoding.UTF8.GetBytes(text);
             http.Response.ContentType = "text/html; charset=utf-8";
             http.Response.OutputStream.Write(page, 0, page.Length);
             http.Response.Close();
